@@ -160,7 +160,8 @@ public class CharacterSelectionController : MonoBehaviour
         if (currentSelection == 0)
         {
             // unlock or select character 1
-            PlayerPrefs.SetInt("SelectedCharacter", 1);
+            GameManager.instance.SelectedCharacter = 1;
+            PlayerPrefs.SetInt("SelectedCharacter", GameManager.instance.SelectedCharacter);
             naviCtr.GoToScene("MainMenu");
         }
         else if (currentSelection == 1)
@@ -168,7 +169,8 @@ public class CharacterSelectionController : MonoBehaviour
             // unlock or select character 2
             if (GameManager.instance.unlockedCharacter[1] == 1)                                                                 // USE CHARACTER N2
             {
-                PlayerPrefs.SetInt("SelectedCharacter", 2);
+                GameManager.instance.SelectedCharacter = 2;
+                PlayerPrefs.SetInt("SelectedCharacter", GameManager.instance.SelectedCharacter);
                 naviCtr.GoToScene("MainMenu");
             }
             else

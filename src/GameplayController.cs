@@ -87,6 +87,8 @@ public class GameplayController : MonoBehaviour
     /// </summary>
     public void CreatePlatform()
     {
+        // The platform laid before this one is the one the player heads for; a continue goes on from it.
+        lastSafePlatform = GameObject.Find("Platform " + (countPlatforms - 1));
         //zmiana szerokosci platformy wraz z postepem
         if (countPlatforms < 1) {
             marginLeft = -0.5f;
@@ -220,7 +222,7 @@ public class GameplayController : MonoBehaviour
         else if (countPlatforms == 30) {
             currentLevel = 6;
         }
-        // levelCoinsMultiplier needs entries for indices 0–6.
+        // levelCoinsMultiplier has an entry for each level, 0–6.
         coinsMultiplier = GameManager.instance.levelCoinsMultiplier[currentLevel];
     }
 }

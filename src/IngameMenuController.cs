@@ -88,7 +88,7 @@ public class IngameMenuController : MonoBehaviour {
         // This total does not yet include this run's currentCoins; AddCoinsToTotal adds them.
         panelTotalCoins.text = GameManager.instance.totalCoins.ToString();
         hud.SetActive(false);
-        // The cost is indexed by the current level, so levelContinueCost needs entries for indices
+        // The cost is indexed by the current level; levelContinueCost has an entry for each level,
         // 0–6.
         continueCost = GameManager.instance.levelContinueCost[GameplayController.instance.currentLevel];
         tContinueCost.text = "CONTINUE FOR\n"+continueCost+" COINS";

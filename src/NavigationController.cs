@@ -11,11 +11,13 @@ public class NavigationController : MonoBehaviour
     }
 
     /// <summary>
-    /// Every scene change through here plays the click first.
+    /// Every scene change through here plays the click first, and leaves a paused or lost run's
+    /// time scale behind.
     /// </summary>
     public void GoToScene(string sceneName)
     {
         AudioManager.instance.PlayAudio("btnClick");
+        Time.timeScale = 1f;
         SceneManager.LoadScene(sceneName);
     }
 

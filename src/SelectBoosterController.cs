@@ -52,20 +52,20 @@ public class SelectBoosterController : MonoBehaviour
             bBooster3.interactable = false;
         }
 
-        // Affordability uses balance plus pending cost. An exact match also hides the button (>=),
-        // e.g. cost 100 with 100 left. Bought buttons are not hidden.
-        if ((GameManager.instance.booster1cost >= (GameManager.instance.totalCoins + totalCoins.coinsModifier)) && bBooster1.interactable)
+        // Affordability uses balance plus pending cost. Only a cost above it hides the button, so
+        // cost 100 with 100 left stays. Bought buttons are not hidden.
+        if ((GameManager.instance.booster1cost > (GameManager.instance.totalCoins + totalCoins.coinsModifier)) && bBooster1.interactable)
         {
             bBooster1.gameObject.SetActive(false);
             desc.text = "Get more coins.\nDon't wait here. Go!";
         }
 
-        if ((GameManager.instance.booster2cost >= (GameManager.instance.totalCoins + totalCoins.coinsModifier)) && bBooster2.interactable)
+        if ((GameManager.instance.booster2cost > (GameManager.instance.totalCoins + totalCoins.coinsModifier)) && bBooster2.interactable)
         {
             bBooster2.gameObject.SetActive(false);
         }
 
-        if ((GameManager.instance.booster3cost >= (GameManager.instance.totalCoins + totalCoins.coinsModifier)) && bBooster3.interactable)
+        if ((GameManager.instance.booster3cost > (GameManager.instance.totalCoins + totalCoins.coinsModifier)) && bBooster3.interactable)
         {
             bBooster3.gameObject.SetActive(false);
         }

@@ -116,7 +116,7 @@ namespace UnityEngine
     {
         internal readonly List<Transform> children = new List<Transform>();
         internal Vector3 localPosition;
-        internal Vector3 eulerAngles;
+        public Vector3 eulerAngles;
         public Transform parent { get; private set; }
         public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
 
