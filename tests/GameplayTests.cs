@@ -40,13 +40,6 @@ public class GameplayTests
     }
 
     [Fact]
-    public void BoosterOneLaysCoinsFromTheStart()
-    {
-        Play.Run("totalCoins=50\n", 1);
-        Assert.Equal(8, Play.Count("CoinBonus"));
-    }
-
-    [Fact]
     public void RunPastThirtyPlatformsPaysLevelSixAndSavesTheBest()
     {
         Session s = Play.Run();

@@ -303,12 +303,13 @@ namespace UnityEngine
         }
 
         /// <summary>Copies the object, its children and components; references inside point at the copy's own parts.</summary>
-        internal static Object Clone(Object original)
+        internal static Object Clone(Object original, Vector3? position = null)
         {
             GameObject source = GameObjectOf(original);
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = CloneTree(source, source.transform.parent, map);
             copy.name = source.name + "(Clone)";
+            copy.transform.position = position ?? copy.transform.position;
             foreach (Object part in map.Values) {
                 if (!(part is Component c)) continue;
                 for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType) {

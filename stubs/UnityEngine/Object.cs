@@ -24,12 +24,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Host.Clone(original);
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T clone = Instantiate(original);
-            Host.GameObjectOf(clone).transform.position = position;
-            return clone;
-        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Host.Clone(original, position);
 
         public static void Destroy(Object obj) => Host.Destroy(obj, -1);
         public static void Destroy(Object obj, float t) => Host.Destroy(obj, t);
