@@ -11,7 +11,7 @@ public class GameplayTests
         Platform platform = GameObject.Find("Platform 0").GetComponent<Platform>();
         Assert.Equal((-0.5f, 0.5f, 1f), (platform.boundLeft, platform.boundRight, platform.speed));
         float min = 1, max = -1, x = Play.At("Platform 0").x;
-        for (int i = 0; i < 100; i++) {
+        for (int i = 0; i < 150; i++) {
             s.Do("wait 0.02");
             float next = Play.At("Platform 0").x;
             Assert.Equal(0.02f, System.Math.Abs(next - x), 3);
