@@ -62,8 +62,8 @@ public class IngameMenuController : MonoBehaviour {
 	}
 
     public void pauseGame() {
-        // timeScale 0 freezes physics and scaled timers until unpauseGame or a continue restores
-        // it.
+        // timeScale 0 freezes physics and scaled timers until unpauseGame, a continue or a scene
+        // change restores it.
         Time.timeScale = 0f;
         panelPauseCoins.text = GameManager.instance.currentCoins.ToString();
         panelPausePoints.text = GameManager.instance.currentPoints.ToString();
