@@ -45,11 +45,7 @@ namespace UnityEngine
         /// <summary>Destroys everything and forgets time, keys, saved settings and ads, as a new start of the player.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in objects) {
-                g.destroyed = true;
-                foreach (Component c in g.components) c.destroyed = true;
-            }
-            objects.Clear();
+            foreach (GameObject g in objects.ToArray()) MarkDestroyed(g);
             routines.Clear();
             toDestroy.Clear();
             toWake.Clear();
