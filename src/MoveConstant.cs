@@ -44,7 +44,8 @@ public class MoveConstant : MonoBehaviour
         startMarginUp = marginUp;
         startMarginRight = marginRight;
         if (marginRelative) {
-            // In relative mode only marginUp becomes absolute; marginRight stays as given.
+            // In relative mode only marginUp becomes absolute; marginRight stays an offset from the
+            // start x.
             marginUp = transform.position.y + startMarginUp;
         }
     }
@@ -74,10 +75,10 @@ public class MoveConstant : MonoBehaviour
                 }
             }
             else {
-                if (transform.position.x >= marginRight && marginRight > startMarginRight) {
+                if (transform.position.x - startPosition.x >= marginRight && marginRight > 0) {
                     marginCurrent = marginReachedSide.Right;
                 }
-                if (transform.position.x <= marginRight && marginRight < startMarginRight) {
+                if (transform.position.x - startPosition.x <= marginRight && marginRight < 0) {
                     marginCurrent = marginReachedSide.Left;
                 }
                 if (transform.position.y >= marginUp && marginUp > startPosition.y) {

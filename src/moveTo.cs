@@ -57,10 +57,10 @@ public class moveTo : MonoBehaviour {
         // frame rate.
         moveSpeed *= 0.01f;
         var diff = targetPosition - transform.position;
-        // Stops within 0.01 of the target, then snaps onto it.
+        // A step never passes the target; it stops within 0.01 of it, then snaps onto it.
         while (diff.magnitude > 0.01) {
             diff = targetPosition - transform.position;
-            transform.position += diff.normalized  * moveSpeed;
+            transform.position += diff.normalized  * (diff.magnitude < moveSpeed ? diff.magnitude : moveSpeed);
             yield return null;
         }
         transform.position = targetPosition;

@@ -14,6 +14,12 @@ public class EffectTests
         Assert.True(Vector3.Distance(Play.At("newCoins(Clone)"), target) < far);
         s.Do("wait 3");
         Assert.Equal(0, Play.Count("newCoins(Clone)"));
+        moveTo coin = new GameObject("coin").AddComponent<moveTo>();
+        coin.targetPosition = new Vector3(0.15f, 0);
+        coin.moveSpeed = 10;
+        coin.StartCoroutine(coin.MoveToSpeed());
+        s.Do("wait 0.1");
+        Assert.Equal(0.15f, Play.At("coin").x, 3);
 
         s = Play.Run("totalCoins=50\n", 1);
         Assert.Matches(@"Bg1 \(.*\) bg(Forest|Mountains)", s.Do("look"));
@@ -39,8 +45,16 @@ public class EffectTests
             mover.marginRight = 0.045f;
             mover.marginReachedAction = action;
         }
+        GameObject relative = new GameObject("Relative");
+        relative.SetActive(false);
+        relative.transform.position = new Vector3(1, 0);
+        MoveConstant fromStart = relative.AddComponent<MoveConstant>();
+        (fromStart.toRight, fromStart.marginRight, fromStart.marginRelative) = (1, 0.045f, true);
+        fromStart.marginReachedAction = MoveConstant.marginReachedStates.Stop;
+        relative.SetActive(true);
         s.Do("wait 0.14");
         Assert.Equal(0.05f, Play.At("Stop").x, 3);
+        Assert.Equal(1.05f, Play.At("Relative").x, 3);
         Assert.Equal(-0.025f, Play.At("Reposition").x, 3);
         Assert.Equal(0.03f, Play.At("Bounce").x, 3);
         Assert.Null(GameObject.Find("Disable"));
