@@ -36,13 +36,11 @@ public class MoveConstant : MonoBehaviour
 
     private Vector3 startPosition;
     private float startMarginUp;
-    private float startMarginRight;
 
     private void Awake()
     {
         startPosition = transform.position;
         startMarginUp = marginUp;
-        startMarginRight = marginRight;
         if (marginRelative) {
             // In relative mode only marginUp becomes absolute; marginRight stays an offset from the
             // start x.
