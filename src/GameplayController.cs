@@ -112,7 +112,7 @@ public class GameplayController : MonoBehaviour
         }
 
         //tworzenie platformy
-        GameObject obj = (GameObject)Instantiate(platform);
+        GameObject obj = Instantiate(platform);
         obj.transform.position = new Vector3(0f, lastPlatformPositionY, 0f);
         obj.name = "Platform " + countPlatforms;
 

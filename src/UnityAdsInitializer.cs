@@ -8,8 +8,7 @@ public class UnityAdsInitializer : MonoBehaviour
 
 	void Start () {
 
-		string gameId = null;
-		gameId = androidGameId;
+		string gameId = androidGameId;
 		// Skips initialization on unsupported platforms and when ads are already initialized, so a
 		// reloaded scene does not initialize twice.
 		if (Advertisement.isSupported && !Advertisement.isInitialized) {
