@@ -21,8 +21,8 @@ public class NavigationController : MonoBehaviour
         SceneManager.LoadScene(sceneName);
     }
 
-    public void OpenURL(string aBit)
+    public void OpenURL(string url)
     {
-        Application.OpenURL(aBit);
+        Application.OpenURL(url);
     }
 }

@@ -199,9 +199,9 @@ public class Player : MonoBehaviour
                 
                 GameManager.instance.currentCoins += chestCoins;
 
-                GameObject newThing = Instantiate(jumpingCoin);
-                newThing.transform.position = other.transform.position;
-                newThing.GetComponent<gotCoin>().text.text = chestCoins.ToString();
+                GameObject aCoin = Instantiate(jumpingCoin);
+                aCoin.transform.position = other.transform.position;
+                aCoin.GetComponent<gotCoin>().text.text = chestCoins.ToString();
 
                 GameObject aParticle = Instantiate(crateParticles);
                 aParticle.transform.position = new Vector3(other.transform.position.x, other.transform.position.y, 0);
