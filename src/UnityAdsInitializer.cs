@@ -8,11 +8,10 @@ public class UnityAdsInitializer : MonoBehaviour
 
 	void Start () {
 
-		string gameId = androidGameId;
 		// Skips initialization on unsupported platforms and when ads are already initialized, so a
 		// reloaded scene does not initialize twice.
 		if (Advertisement.isSupported && !Advertisement.isInitialized) {
-			Advertisement.Initialize(gameId, testMode);
+			Advertisement.Initialize(androidGameId, testMode);
 		}
     }
 }
